@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CreditsBack : MonoBehaviour {
+	
+	void OnMouseDown() {
+		Application.LoadLevel(2);
+	}
+}

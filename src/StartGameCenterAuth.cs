@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StartGameCenterAuth : MonoBehaviour {
+	
+	void Awake () {
+		AchievementManager.Authenticate();
+	}
+}
