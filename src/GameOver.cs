@@ -36,6 +36,9 @@ public class GameOver : MonoBehaviour {
 	public UILayoutHelper coin1;
 	public UILayoutHelper coin2;
 	
+	public Continuescript continueButton;
+	public TweetTap tweetButton;
+	
 	void Awake() {
 		audio.volume = 0.3f;
 		
@@ -77,6 +80,8 @@ public class GameOver : MonoBehaviour {
 		}
 		coin1.showSelf();
 		coin2.showSelf();
+		continueButton.showSelf();
+		tweetButton.showSelf();
 	
 		
 		loadSavedData();
