@@ -74,7 +74,7 @@ public class Continuescript : MonoBehaviour {
 	void ContinueGame(){
 		//check for coins, continue cost 2500
 		string savedCoins = PlayerPrefs.GetString ("coins");
-		string decryptedCoins = DataSecurity.Decrypt(savedCoins, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string decryptedCoins = DataSecurity.Decrypt(savedCoins, "314159");
 		// A missing or unreadable entry counts as zero coins, so int.Parse never receives an empty
 		// string.
 		if(decryptedCoins == null || decryptedCoins == string.Empty){decryptedCoins = "0";}
@@ -97,10 +97,10 @@ public class Continuescript : MonoBehaviour {
 			shouldReact = false;
 			GameSettings.usedContinue = true;
 			string stringUpdatedCoins = updatedCoins.ToString();
-			string savedUpdatedCoins = DataSecurity.Encrypt(stringUpdatedCoins, "DATA_SECURITY_KEY_PLACEHOLDER");
+			string savedUpdatedCoins = DataSecurity.Encrypt(stringUpdatedCoins, "314159");
 			PlayerPrefs.SetString ("coins", savedUpdatedCoins);
 			string savedCoins1 = PlayerPrefs.GetString ("coins");
-			string decryptedCoins1 = DataSecurity.Decrypt(savedCoins1, "DATA_SECURITY_KEY_PLACEHOLDER");
+			string decryptedCoins1 = DataSecurity.Decrypt(savedCoins1, "314159");
 			if(decryptedCoins1 == null || decryptedCoins1 == string.Empty){decryptedCoins1 = "0";}
 			int loadedCoins1 = int.Parse(decryptedCoins1);
 			Debug.Log ("Remaining coins"+loadedCoins1);

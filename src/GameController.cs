@@ -298,7 +298,7 @@ public class GameController : MonoBehaviour {
 	private void SaveUserPrefs(){
 		//coins
 		string savedCoins = PlayerPrefs.GetString ("coins");
-		string rawValue = DataSecurity.Decrypt(savedCoins, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string rawValue = DataSecurity.Decrypt(savedCoins, "314159");
 		if(rawValue == null || rawValue == string.Empty)//catch to stop parsing a blank string and crashing
 		{
 			rawValue = "0";
@@ -306,12 +306,12 @@ public class GameController : MonoBehaviour {
 		int loadedCoins = int.Parse (rawValue);
 		int collectedCoins = ScoreManager.coins + loadedCoins;
 		string encryptedCoins = collectedCoins.ToString();
-		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "314159");
 		PlayerPrefs.SetString ("coins", scrambledCoins);
 		
 		//high score
 		string scrambled = PlayerPrefs.GetString ("bestscore");
-		string savedValue = DataSecurity.Decrypt(scrambled, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string savedValue = DataSecurity.Decrypt(scrambled, "314159");
 		if(savedValue == null || savedValue == string.Empty)//catch to stop parsing a blank string and crashing
 		{
 			savedValue = "0";
@@ -321,7 +321,7 @@ public class GameController : MonoBehaviour {
 		int currentBestDist = ScoreManager.score;
 		if(loadedBestDist < currentBestDist){
 			string encryptedDist = currentBestDist.ToString();
-			string scrambledDist = DataSecurity.Encrypt(encryptedDist, "DATA_SECURITY_KEY_PLACEHOLDER");
+			string scrambledDist = DataSecurity.Encrypt(encryptedDist, "314159");
 			PlayerPrefs.SetString ("bestscore", scrambledDist);
 		}
 	}
@@ -330,18 +330,18 @@ public class GameController : MonoBehaviour {
 		
 		string scrambledValue = PlayerPrefs.GetString ("coins");
 		Debug.Log (scrambledValue);
-		string rawValue = DataSecurity.Decrypt(scrambledValue, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string rawValue = DataSecurity.Decrypt(scrambledValue, "314159");
 		Debug.Log (rawValue);
 	}
 
 	public void SaveUserCoins(){ //call from donut firing - not used
 		string scrambledValue = PlayerPrefs.GetString ("coins"); 
-		string rawValue = DataSecurity.Decrypt(scrambledValue, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string rawValue = DataSecurity.Decrypt(scrambledValue, "314159");
 		if(rawValue == null || rawValue == string.Empty){rawValue = "0";}
 		int loadedCoins = int.Parse (rawValue);
 		int collectedCoins = ScoreManager.coins + loadedCoins;
 		string encryptedCoins = collectedCoins.ToString();
-		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "314159");
 		PlayerPrefs.SetString ("coins", scrambledCoins); 
 		Debug.Log(scrambledCoins);
 	}
@@ -351,7 +351,7 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	public int LoadAndReturnUserCoins(){ //or load on start and subtract from loaded value after game
 		string scrambledValue = PlayerPrefs.GetString ("coins"); 
-		string rawValue = DataSecurity.Decrypt(scrambledValue, "DATA_SECURITY_KEY_PLACEHOLDER");
+		string rawValue = DataSecurity.Decrypt(scrambledValue, "314159");
 		if(rawValue == null || rawValue == string.Empty){rawValue = "0";}
 		int loadedCoins = int.Parse (rawValue);
 		return loadedCoins;
