@@ -8,6 +8,7 @@ public class PowerUpSpawnScript : SpawnScript
 	//Extra call that is used by the game controller
 	public void ContinueSpawning() 
 	{
+		shouldSpawn = true;
 		Invoke ("Spawn", Random.Range (spawnMin, spawnMax));	
 	}
 
