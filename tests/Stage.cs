@@ -62,16 +62,17 @@ public abstract class GameTest : IDisposable
 		return new Vector2(568 + 100 * (p.x >= 50 ? p.x - 100 : p.x), 320 + 100 * p.y);
 	}
 
+	public static void Finger(Vector2 at, TouchPhase phase, Vector2 delta = new Vector2())
+	{
+		Input.touches = new[] { new Touch { position = at, phase = phase, deltaPosition = delta } };
+		Engine.Step();
+	}
+
 	// A finger held on the point for the frames given, then lifted on one more.
 	public static void Hold(Vector2 at, int frames = 1)
 	{
-		for (int i = 0; i < frames; i++)
-		{
-			Input.touches = new[] { new Touch { position = at, phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary } };
-			Engine.Step();
-		}
-		Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Ended } };
-		Engine.Step();
+		for (int i = 0; i < frames; i++) Finger(at, i == 0 ? TouchPhase.Began : TouchPhase.Stationary);
+		Finger(at, TouchPhase.Ended);
 	}
 
 	public static void Hold(GameObject go, int frames = 1) { Hold(ScreenOf(go), frames); }
@@ -80,6 +81,12 @@ public abstract class GameTest : IDisposable
 	{
 		Input.buttonsDown.Add(button);
 		Engine.Step();
+	}
+
+	public static void Near(float x, float y, Vector3 v)
+	{
+		Assert.Equal(x, v.x, 3);
+		Assert.Equal(y, v.y, 3);
 	}
 
 	public static void Save(string key, string value) { PlayerPrefs.SetString(key, DataSecurity.Encrypt(value, "314159")); }
@@ -264,10 +271,10 @@ public class Game
 		coins = gameCont.coinSpawn = Spawner<CoinSpawnerV2>("CoinSpawner", 3);
 		coins.gameCont = controller;
 		coins.hudCam = hud;
-		coins.obj = new[] { GameTest.Template<CoinScript>("Coin").gameObject };
+		coins.obj = new[] { GameTest.Template<CoinScript>("Coin", "Coin").gameObject };
 		coins.coinYPos = 0.8f;
 		GameObject pattern = Engine.Template(new GameObject("CoinPattern"));
-		Box("Coin", 0, 0, 0.2f, "Untagged", GameTest.Make("Row", 0, 0, "Untagged", pattern.transform).transform).AddComponent<CoinScript>();
+		Box("Coin", 0, 0, 0.2f, "Coin", GameTest.Make("Row", 0, 0, "Untagged", pattern.transform).transform).AddComponent<CoinScript>();
 		coins.patterns = new[] { pattern };
 		powerUps = gameCont.powerUpSpawn = Spawner<PowerUpSpawnScript>("PowerUpSpawner", -50);
 		powerUps.hud = hud;
