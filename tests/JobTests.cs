@@ -314,7 +314,7 @@ public class JobTests : GameTest
 		Assert.Equal(3, DonutManager.glazed);
 		Assert.False(GameObject.FindGameObjectWithTag("Hazards"));
 		Assert.False(g.continueButton.gameObject.activeSelf || g.tweet.gameObject.activeSelf || g.gameOver.gameObject.activeSelf);
-		Assert.True(g.jump.gameObject.activeSelf && GameSettings.usedContinue);
+		Assert.True(g.jump.gameObject.activeSelf && GameSettings.usedContinue && g.powerUps.shouldSpawn);
 		float x = g.Player.transform.position.x;
 		Engine.Step(10);
 		Assert.Equal(x + 0.5f, g.Player.transform.position.x, 3);
