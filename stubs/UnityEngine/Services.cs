@@ -84,7 +84,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform = OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer;
 		public static int targetFrameRate = -1;
 		public static int requestedLevel = -1;
 		public static readonly List<string> openedURLs = new List<string>();
