@@ -115,11 +115,7 @@ public class HUDScript : MonoBehaviour {
 	}
 	
 	public void updateCoins() {
-		string coins = DataSecurity.Decrypt(PlayerPrefs.GetString("coins"), "314159");
-		if(coins == null || coins == string.Empty) {
-			coins = "0";
-		}
-		savedCoins = int.Parse(coins);
+		savedCoins = gameCont.LoadAndReturnUserCoins();
 	}
 	
 	public void displayMessage(string messageName) {
