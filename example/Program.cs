@@ -2,8 +2,8 @@
  * The start. It plays the engine's part: it builds the game scene (level 2) from the game's own
  * classes, wired as the scene wires them, with blank placeholder sprites, clips and fonts; reads
  * the player's input from standard input, one command a line; steps 60 frames a second; and prints
- * what the engine logs as it comes and, after each command, the GUI text of the last frame when it
- * changed. Commands: wait N, touch X Y N, drag DY N, key NAME, click X Y, pause, resume.
+ * what the engine logs as it comes and, after each command, the GUI text of the last frame and the
+ * skater's place and donuts, each when it changed. Commands: wait N, touch X Y N, drag DY N, key NAME, click X Y, pause, resume.
  */
 using System;
 using UnityEngine;
@@ -17,7 +17,7 @@ public static class Program {
 		Screen.width = 1136;
 		Screen.height = 640;
 		Engine.LoadScene(BuildGameScene);
-		string lastGui = "";
+		string lastGui = "", lastSkater = "";
 		string line;
 		while((line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -68,7 +68,24 @@ public static class Program {
 				Console.WriteLine("GUI: " + gui);
 				lastGui = gui;
 			}
+			string skater = Skater();
+			if(skater != lastSkater) {
+				Console.WriteLine("Skater: " + skater);
+				lastSkater = skater;
+			}
 		}
+	}
+	
+	// What a player would see of the skater on the screen.
+	static string Skater() {
+		GameController gameCont = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
+		if(!gameCont.Player) {
+			return "";
+		}
+		PlayerController player = gameCont.Player.GetComponent<PlayerController>();
+		Vector3 at = gameCont.Player.transform.position;
+		return gameCont.Player.name + " at x " + at.x.ToString("0.0") + " y " + at.y.ToString("0.00") + (player.isJumping ? " jumping" : "") + (player.isDead ? " down" : "")
+			+ "; donuts: " + DonutManager.glazed + " glazed, " + DonutManager.gooey + " gooey, " + DonutManager.elvis + " elvis, " + DonutManager.rainbow + " rainbow; thrown " + DonutManager.thrownDonuts;
 	}
 	
 	// One frame; when it asks for level 2 the game scene is built anew (saves and settings stay).
