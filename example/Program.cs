@@ -3,7 +3,8 @@
  * classes, wired as the scene wires them, with blank placeholder sprites, clips and fonts; reads
  * the player's input from standard input, one command a line; steps 60 frames a second; and prints
  * what the engine logs as it comes and, after each command, the GUI text of the last frame and the
- * skater's place and donuts, each when it changed. Commands: wait N, touch X Y N, drag DY N, key NAME, click X Y, pause, resume.
+ * skater's place and donuts, each when it changed. Commands: wait N, touch X Y N, drag DY N,
+ * key NAME, click X Y, pause, resume.
  */
 using System;
 using UnityEngine;
