@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static double now;
 		static bool loading;
 		static HashSet<long> overlaps = new HashSet<long>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		// Host: a mouse click at this screen point on the next frame (GUI buttons, OnMouseDown).
 		public static Vector2? click;
@@ -192,7 +192,7 @@ namespace UnityEngine
 		// a script's exception is printed and the frame goes on.
 		internal static void Call(MonoBehaviour target, string name, object[] args)
 		{
-			string key = target.GetType().FullName + "." + name + "/" + args.Length;
+			var key = (target.GetType(), name, args.Length);
 			if (!methods.TryGetValue(key, out MethodInfo method))
 			{
 				for (Type t = target.GetType(); method == null && t != typeof(MonoBehaviour); t = t.BaseType)
