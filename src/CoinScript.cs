@@ -6,12 +6,10 @@ using UnityEngine;
 
 public class CoinScript : MonoBehaviour {
 	
-	private GameObject playerGO;
 	private GameObject gameCont;
 	private HUDScript hud;
 	
 	public void setGameObjects(GameObject player, GameObject gameController) {
-		playerGO = player;
 		gameCont = gameController;
 	}
 	
