@@ -126,8 +126,10 @@ public class HUDScript : MonoBehaviour {
 		}
 	}
 	
-	// After a continue the game over buttons go again.
+	// After a continue the game over buttons go again, and the coins already saved at the death
+	// count no more in this run.
 	public void playerContinue() {
+		ScoreManager.coins = 0;
 		gameOver.continueButton.HideSelf();
 		gameOver.tweetButton.HideSelf();
 	}

@@ -303,12 +303,13 @@ public class JobTests : GameTest
 		var g = new Game();
 		g.StartRun();
 		DonutManager.glazed = 1;
+		ScoreManager.coins = 5;
 		g.Die();
 		Hold(g.continueButton.gameObject);
-		Assert.Equal("3000", Saved("coins"));
+		Assert.Equal("3005", Saved("coins"));
 		Engine.Step(180);
 		Hold(g.continueButton.gameObject);
-		Assert.Equal("500", Saved("coins"));
+		Assert.Equal("505", Saved("coins"));
 		Assert.False(g.gameCont.playerDead || g.Controller.isDead);
 		Assert.Equal(0.05f, g.gameCont.levelSpeed);
 		Assert.Equal(3, DonutManager.glazed);
@@ -318,6 +319,9 @@ public class JobTests : GameTest
 		float x = g.Player.transform.position.x;
 		Engine.Step(10);
 		Assert.Equal(x + 0.5f, g.Player.transform.position.x, 3);
+		ScoreManager.coins += 14;
+		g.Die();
+		Assert.Equal("519", Saved("coins"));
 	}
 
 	[Fact]
