@@ -157,25 +157,36 @@ namespace UnityEngine
 				}
 		}
 
+		// Sweeps along x: colliders sorted by their left edge, each compared only with those that begin
+		// before its right edge; the enters go out in the order of the colliders in the scene.
 		static void Triggers()
 		{
 			List<Collider2D> colliders = Live<Collider2D>().FindAll(c => c.enabled);
-			var current = new HashSet<long>();
-			var entered = new List<Collider2D[]>();
+			var spans = new List<(float left, float right, int index)>();
 			for (int i = 0; i < colliders.Count; i++)
-				for (int j = i + 1; j < colliders.Count; j++)
+			{
+				float x = colliders[i].center.x, half = colliders[i].halfWidth;
+				spans.Add((x - half, x + half, i));
+			}
+			spans.Sort((p, q) => p.left.CompareTo(q.left));
+			var current = new HashSet<long>();
+			var entered = new List<(int, int)>();
+			for (int s = 0; s < spans.Count; s++)
+				for (int t = s + 1; t < spans.Count && spans[t].left <= spans[s].right + 1e-4f; t++)
 				{
+					int i = Math.Min(spans[s].index, spans[t].index), j = Math.Max(spans[s].index, spans[t].index);
 					Collider2D a = colliders[i], b = colliders[j];
 					if (a.gameObject == b.gameObject || !a.Overlaps(b)) continue;
 					long key = ((long)Math.Min(a.id, b.id) << 32) | (long)Math.Max(a.id, b.id);
 					current.Add(key);
-					if (!overlaps.Contains(key)) entered.Add(new[] { a, b });
+					if (!overlaps.Contains(key)) entered.Add((i, j));
 				}
 			overlaps = current;
-			foreach (Collider2D[] pair in entered)
+			entered.Sort();
+			foreach ((int i, int j) in entered)
 			{
-				pair[0].gameObject.SendMessage("OnTriggerEnter2D", pair[1]);
-				pair[1].gameObject.SendMessage("OnTriggerEnter2D", pair[0]);
+				colliders[i].gameObject.SendMessage("OnTriggerEnter2D", colliders[j]);
+				colliders[j].gameObject.SendMessage("OnTriggerEnter2D", colliders[i]);
 			}
 		}
 

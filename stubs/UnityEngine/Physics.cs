@@ -11,6 +11,7 @@ namespace UnityEngine
 
 		// The point of this collider nearest to p (p itself when inside).
 		internal virtual Vector2 Nearest(Vector2 p) { return center; }
+		internal virtual float halfWidth { get { return 0; } }
 		internal bool Contains(Vector2 p) { return (Nearest(p) - p).magnitude < 1e-5f; }
 
 		internal bool Overlaps(Collider2D other)
@@ -27,6 +28,7 @@ namespace UnityEngine
 	{
 		public Vector2 size = new Vector2(1, 1);
 		internal Vector2 half { get { return new Vector2(size.x * scale.x / 2, size.y * scale.y / 2); } }
+		internal override float halfWidth { get { return half.x; } }
 
 		internal override Vector2 Nearest(Vector2 p)
 		{
@@ -38,6 +40,7 @@ namespace UnityEngine
 	{
 		public float radius = 0.5f;
 		internal float worldRadius { get { return radius * Math.Max(scale.x, scale.y); } }
+		internal override float halfWidth { get { return worldRadius; } }
 
 		internal override Vector2 Nearest(Vector2 p)
 		{
