@@ -1,6 +1,7 @@
 /*
- * The start. It plays the engine's part: it builds the game scene (level 2) from the game's own
- * classes, wired as the scene wires them, with blank placeholder sprites, clips and fonts; reads
+ * The start. It plays the engine's part: it loads level 0 and builds each level the game asks for
+ * (0 splash, 1 start screen, 2 game, 3 credits) anew from the game's own classes, wired as the
+ * scenes wire them, with blank placeholder sprites, clips and fonts; reads
  * the player's input from standard input, one command a line; steps 60 frames a second; and prints
  * what the engine logs as it comes and, after each command, the GUI text of the last frame and the
  * skater's place and donuts, each when it changed. Commands: wait N, touch X Y N, drag DY N,
@@ -17,7 +18,7 @@ public static class Program {
 	public static void Main() {
 		Screen.width = 1136;
 		Screen.height = 640;
-		Engine.LoadScene(BuildGameScene);
+		Load(0);
 		string lastGui = "", lastSkater = "";
 		string line;
 		while((line = Console.ReadLine()) != null) {
@@ -79,8 +80,9 @@ public static class Program {
 	
 	// What a player would see of the skater on the screen.
 	static string Skater() {
-		GameController gameCont = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
-		if(!gameCont.Player) {
+		GameObject controller = GameObject.FindGameObjectWithTag("GameController");
+		GameController gameCont = controller ? controller.GetComponent<GameController>() : null;
+		if(!gameCont || !gameCont.Player) {
 			return "";
 		}
 		PlayerController player = gameCont.Player.GetComponent<PlayerController>();
@@ -89,15 +91,22 @@ public static class Program {
 			+ "; donuts: " + DonutManager.glazed + " glazed, " + DonutManager.gooey + " gooey, " + DonutManager.elvis + " elvis, " + DonutManager.rainbow + " rainbow; thrown " + DonutManager.thrownDonuts;
 	}
 	
-	// One frame; when it asks for level 2 the game scene is built anew (saves and settings stay).
+	// One frame; the level it asks for is built anew (saves and static settings stay).
 	static void Frame(params Touch[] touches) {
 		Input.touches = touches;
 		Engine.Step();
-		if(Application.requestedLevel == 2) {
+		int level = Application.requestedLevel;
+		if(level >= 0 && level < 4) {
 			Engine.Reset();
-			Engine.LoadScene(BuildGameScene);
+			Load(level);
 		}
 		Application.requestedLevel = -1;
+	}
+	
+	static void Load(int level) {
+		Action[] levels = { BuildSplash, BuildStartScreen, BuildGameScene, BuildCredits };
+		Console.WriteLine("Level " + level + " loaded");
+		Engine.LoadScene(levels[level]);
 	}
 	
 	static GameObject Make(string name, float x, float y, Transform parent = null, string tag = "Untagged") {
@@ -177,6 +186,63 @@ public static class Program {
 		return scenery;
 	}
 	
+	// Level 0, the splash: on to the start screen after two seconds.
+	static void BuildSplash() {
+		GameObject splash = Make("Splash", 0, 0);
+		Sprite(splash);
+		CountdownToNextScene countdown = splash.AddComponent<CountdownToNextScene>();
+		countdown.scene = 1;
+		countdown.time = 2;
+	}
+	
+	// Level 1, the start screen: its GUI buttons.
+	static void BuildStartScreen() {
+		GameObject screen = Make("StartScreen", 0, 0);
+		screen.AddComponent<StartScript>().customText = new GUIStyle();
+		screen.AddComponent<JumpButton>().customButton = new GUIStyle();
+	}
+	
+	// Level 3, the credits: one world unit a pixel, the back button kept in the upper left corner,
+	// a profile button for each placeholder handle, and the ornaments.
+	static void BuildCredits() {
+		GameObject cameraObject = Make("Main Camera", 0, 0, null, "MainCamera");
+		cameraObject.transform.localPosition = new Vector3(0, 0, -10);
+		cameraObject.AddComponent<Camera>();
+		cameraObject.AddComponent<OrthographicSetup>();
+		GameObject backdrop = Make("Backdrop", 0, 0);
+		Sprite(backdrop);
+		backdrop.AddComponent<TintBG>();
+		GameObject back = Make("BackButton", 0, 0);
+		Sprite(back);
+		Box(back, 120, 60);
+		back.AddComponent<CreditsBack>();
+		ScreenPlacement placement = back.AddComponent<ScreenPlacement>();
+		placement.position = ScreenPosition.UpperLeft;
+		placement.pixelOffset = new Vector2(80, 50);
+		string[] handles = { "placeholder_dev", "placeholder_art" };
+		for(int i = 0; i < 2; i++) {
+			GameObject profile = Make(handles[i], -200 + 400 * i, -50);
+			Sprite(profile);
+			Box(profile, 240, 80);
+			profile.AddComponent<OpenTwitterHandle>();
+		}
+		GameObject ufo = Make("Ufo", 350, 180);
+		Sprite(ufo);
+		ufo.AddComponent<UfoFloat>();
+		GameObject stars = Make("Stars", -350, 180);
+		Sprite(stars);
+		stars.AddComponent<UpAndDown>();
+		GameObject skateBy = Make("SkateBy", -600, -220);
+		GameObject corey = Make("Corey", 0, 0, skateBy.transform);
+		Sprite(corey);
+		corey.AddComponent<Animator>();
+		corey.AddComponent<CoreySkateBy>().parent = skateBy.transform;
+		GameObject sparkles = Make("Sparkles", 0, 200);
+		sparkles.AddComponent<Renderer>();
+		sparkles.AddComponent<ParticleSystem>();
+		sparkles.AddComponent<UIParticles>();
+	}
+	
 	static void BuildGameScene() {
 		GUIStyle text = new GUIStyle();
 		
@@ -205,7 +271,7 @@ public static class Program {
 		hud.gameCont = gameCont;
 		hud.customText = text;
 		
-		// Title: the start button, the title parts and the select sign.
+		// Title: the start button, the title parts, the credits button and the select sign.
 		GameObject start = Make("StartButton", 1, 1.2f, null, "Start");
 		Sprite(start);
 		Box(start, 1, 0.4f);
@@ -219,6 +285,11 @@ public static class Program {
 			Sprite(title);
 			title.AddComponent<TitleScreenMove>();
 		}
+		GameObject credits = Make("CreditsButton", 3, 2.6f);
+		Sprite(credits);
+		Box(credits, 0.6f, 0.3f);
+		credits.AddComponent<CreditsScreen>();
+		credits.AddComponent<TitleScreenMove>();
 		GameObject selectSign = Make("SelectASkater", 1, 2.0f);
 		Sprite(selectSign);
 		selectSign.AddComponent<SelectASkater>();
@@ -471,7 +542,11 @@ public static class Program {
 		enemies.spawnMax = 7;
 		gameCont.enemySpawn = enemies;
 		
-		// Scenery: the street's buildings and parks, and the clouds.
+		// Scenery: the grass strip along the street, the street's buildings and parks, and the clouds.
+		GameObject grass = Make("Grass", 1, 0.2f);
+		Sprite(grass);
+		grass.AddComponent<BackgroundMovement>().speedFactor = 1;
+		grass.AddComponent<GrassGetGameCont>().gameCont = gameCont;
 		GameObject street = Make("BuildingSpawner", 0, 0);
 		BuildingSpawner buildings = street.AddComponent<BuildingSpawner>();
 		buildings.gameCont = gameCont;
@@ -510,5 +585,6 @@ public static class Program {
 		GameObject music = Make("Music", 0, 0);
 		music.AddComponent<AudioSource>();
 		music.AddComponent<LoadAndPlayBGMusic>().bgMusic = silence;
+		music.AddComponent<LowerVolumeOnPause>();
 	}
 }
