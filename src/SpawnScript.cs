@@ -31,6 +31,9 @@ public class SpawnScript : MonoBehaviour {
 	
 	protected virtual void Spawn ()
 	{
+		//Stop once the player has died
+		if(!shouldSpawn) return;
+		
 		//Position
 		Vector3 spawnPos = transform.position;
 		

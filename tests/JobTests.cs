@@ -269,13 +269,23 @@ public class JobTests : GameTest
 	public void J13_DeathSavesTheCoinsAndTheBestScore()
 	{
 		Save("coins", "10");
-		var g = new Game();
+		SpawnScript trash = null;
+		var g = new Game(w =>
+		{
+			trash = Make("TrashSpawner").AddComponent<SpawnScript>();
+			trash.gameContScript = w.gameCont;
+			trash.obj = new[] { Engine.Template(Make("Trash", 0, 0, "Trash")) };
+			trash.spawnMin = trash.spawnMax = 0.5f;
+		});
 		g.StartRun();
 		Engine.Step(60);
 		ScoreManager.coins = 5;
 		g.Die();
 		Assert.Equal("15", Saved("coins"));
 		Assert.InRange(ScoreManager.score, 2, 4);
+		int spawned = GameObject.FindGameObjectsWithTag("Trash").Length;
+		Engine.Step(60);
+		Assert.Equal(spawned, GameObject.FindGameObjectsWithTag("Trash").Length);
 		Assert.Equal(ScoreManager.score.ToString(), Saved("bestscore"));
 		Assert.False(g.jump.gameObject.activeSelf || g.toss.gameObject.activeSelf);
 		Assert.Empty(Social.reported);
