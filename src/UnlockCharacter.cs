@@ -1,6 +1,6 @@
 /*
- * Lets the player buy the selected character by touching this object outside the title screen and
- * gameplay. Coins and unlock flags are stored encrypted in PlayerPrefs. A purchase updates the
+ * Lets the player buy the selected character by touching this object while the buy menu shows.
+ * Coins and unlock flags are stored encrypted in PlayerPrefs. A purchase updates the
  * character, its lock icon and the HUD, while too few coins show the HUD warning for one second.
  */
 using UnityEngine;
@@ -11,8 +11,7 @@ public class UnlockCharacter : MonoBehaviour {
 	public GameController gameCont;
 	
 	/// <summary>
-	/// Blocks repeated purchases while a touch is held, and is cleared one second after each
-	/// attempt.
+	/// Blocks repeated purchases while a touch is held, and is cleared once no finger is down.
 	/// </summary>
 	bool shouldClose = false;
 	
@@ -23,7 +22,7 @@ public class UnlockCharacter : MonoBehaviour {
 	public int characterCost;
 	
 	void Update(){
-		if(!gameCont.titleScreen && ! gameCont.gameBegan){
+		if(!gameCont.titleScreen && ! gameCont.gameBegan && hud.showingUnlockMenu){
             int i = 0;
             foreach (Touch touch in Input.touches)
             {
@@ -44,6 +43,8 @@ public class UnlockCharacter : MonoBehaviour {
                     }
                 }
             }
+            if (i == 0)
+                ResetShouldClose();
 			
 			
 			
@@ -54,7 +55,6 @@ public class UnlockCharacter : MonoBehaviour {
 	
 	void ResetNotEnoughCoins(){
 		hud.notEnoughCoins = false;
-		shouldClose = false;
 	}
 	
 	void ResetShouldClose(){
@@ -113,9 +113,7 @@ public class UnlockCharacter : MonoBehaviour {
 			
 			hud.showingUnlockMenu = false;
 		}
-		// Runs on both outcomes, so the coin display is refreshed and the one-second reset is
-		// always scheduled.
+		// Runs on both outcomes, so the coin display is refreshed.
 		hud.updateCoins();
-		Invoke ("ResetShouldClose", 1.0f);
 	}
 }

@@ -118,17 +118,19 @@ public class JobTests : GameTest
 	[Fact]
 	public void J5_ALockedSkaterIsBoughtWithSavedCoins()
 	{
-		Save("coins", "600");
+		Save("coins", "1100");
 		var g = new Game();
 		Press("Start");
 		Engine.Step(60);
 		Assert.True(g.locks[2].activeSelf && g.locks[2].GetComponent<Renderer>().enabled);
 		Hold(g.selects[1]);
 		Assert.True(g.hud.showingUnlockMenu && g.buyButton.GetComponent<Renderer>().enabled);
-		Assert.Equal(new[] { "Susie", "Cost: 500", "Your coins: 600" }, GUI.drawn);
-		Hold(g.buyButton);
+		Assert.Equal(new[] { "Susie", "Cost: 500", "Your coins: 1100" }, GUI.drawn);
+		Hold(g.buyButton, 90);
 		Assert.Equal("Yes", Saved("TinaSelect"));
-		Assert.Equal("100", Saved("coins"));
+		Assert.Equal("600", Saved("coins"));
+		Hold(g.buyButton);
+		Assert.Equal("600", Saved("coins"));
 		Assert.True(g.selects[1].GetComponent<CharacterSelect>().unlocked);
 		Assert.Equal(Color.white, g.selects[1].GetComponent<SpriteRenderer>().color);
 		Assert.False(g.locks[2].activeSelf || g.hud.showingUnlockMenu || g.buyButton.GetComponent<Renderer>().enabled);

@@ -54,6 +54,8 @@ public class RuleTests : GameTest
 		Assert.Equal("", Saved("TinaSelect"));
 		Engine.Step(60);
 		Assert.False(g.hud.notEnoughCoins);
+		Hold(g.buyButton, 90); // a held finger tries once
+		Assert.False(g.hud.notEnoughCoins);
 		Save("coins", "500");
 		Hold(g.buyButton);
 		Assert.Equal("0", Saved("coins"));
