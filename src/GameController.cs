@@ -66,6 +66,7 @@ public class GameController : MonoBehaviour {
 	public GameObject spawnPos;
 
 	public bool playerDead;
+	private int reportedDistance; // the part of this run's score already added to the cumulative distance
 	
 	/// <summary>
 	/// Set by StartGame to the activated character and read by BeginGame, Update and
@@ -129,14 +130,17 @@ public class GameController : MonoBehaviour {
 	
 	private void UpdateAchievements(){
 
-		// Stored totals are loaded first so this run's score and thrown donuts add onto them. The
-		// totals are then reported and saved, and the per-run counters are cleared.
+		// Stored totals are loaded first so the distance and donuts thrown since the last report
+		// (a continued run reports again) add onto them. The totals are then reported and saved,
+		// and the per-run counters are cleared.
 		AchievementManager.LoadAllScores();
 		
 		AchievementManager.distance = ScoreManager.score;
 		
-		AchievementManager.cumulativeDistance += ScoreManager.score;
+		AchievementManager.cumulativeDistance += ScoreManager.score - reportedDistance;
+		reportedDistance = ScoreManager.score;
 		AchievementManager.totalDonuts += DonutManager.thrownDonuts;
+		DonutManager.thrownDonuts = 0;
 
 		AchievementManager.ReportAll();
 		

@@ -413,6 +413,16 @@ public class JobTests : GameTest
 		Assert.Equal(new[] { Report("distance", score), Report("cumulativeDistance", 100 + score), Report("totalDonuts", 1) }, Social.reported);
 		Assert.Equal(100 + score, PlayerPrefs.GetInt("cumulativeDistance"));
 		Assert.Equal(0, AchievementManager.cumulativeDistance + AchievementManager.totalDonuts);
+		// a continued run adds only what came after its first death
+		Save("coins", "2500");
+		Engine.Step(180);
+		Hold(g.continueButton.gameObject);
+		Engine.Step(60);
+		Press("Toss");
+		g.Die();
+		Assert.True(ScoreManager.score > score);
+		Assert.Equal(100 + ScoreManager.score, PlayerPrefs.GetInt("cumulativeDistance"));
+		Assert.Equal(2, PlayerPrefs.GetInt("totalDonuts"));
 	}
 
 	static KeyValuePair<string, long> Report(string board, long score) { return new KeyValuePair<string, long>(board, score); }
