@@ -138,7 +138,7 @@ public class GameOver : MonoBehaviour {
 				
 				GUI.Label( new Rect(virtualWidth * alienFtX2 + size.x , virtualHeight * bestScoreY2, virtualWidth * w, virtualHeight * h), "ft.", alienFont);
 				//Total Coins
-				GUI.Label( new Rect(virtualWidth * totalCoinsX, virtualHeight * totalCoinsY, virtualWidth * totalCoinsY, virtualHeight * h3), "Total:", alienFont);
+				GUI.Label( new Rect(virtualWidth * totalCoinsX, virtualHeight * totalCoinsY, virtualWidth * w3, virtualHeight * h3), "Total:", alienFont);
 				
 				GUI.Label( new Rect(virtualWidth * totalCoinsX2, virtualHeight * totalCoinsY2, virtualWidth * w3, virtualHeight * h3), totalCoins, customText);
 				
@@ -160,7 +160,7 @@ public class GameOver : MonoBehaviour {
 				
 				GUI.Label( new Rect(virtualWidth * bestScoreX, virtualHeight * bestScoreY, virtualWidth * w, virtualHeight * h), "Best:" + bestDistance+ "ft.", customText);
 				//Total Coins
-				GUI.Label( new Rect(virtualWidth * totalCoinsX, virtualHeight * totalCoinsY, virtualWidth * totalCoinsY, virtualHeight * h3), "Total:" + totalCoins, customText);
+				GUI.Label( new Rect(virtualWidth * totalCoinsX, virtualHeight * totalCoinsY, virtualWidth * w3, virtualHeight * h3), "Total:" + totalCoins, customText);
 				
 				// Distance
 		
