@@ -328,7 +328,7 @@ public class CoinSpawnerScript : SpawnScript
                 spawnPos.y = botPosVec3.y;
                 Debug.DrawLine(botPosVec3, spawnPos, Color.white);
                 // Choose Line.
-                int num = Random.Range(0, 1);
+                int num = Random.Range(0, 3);
                 if (num == 0)
                 {
                     SpawnCoinsStraight(coins, "top", transform.position);
