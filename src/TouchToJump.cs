@@ -30,6 +30,7 @@ public class TouchToJump : MonoBehaviour {
 	private void playerDead()
 	{
 		gameObject.SetActive (false);
+		gameCont.PlayerDied -= new GameController.PlayerDeathHandler (playerDead);
 		gameCont.PlayerContinued += new GameController.PlayerContinueHandler (playerContinue);
 	}
 
@@ -37,6 +38,7 @@ public class TouchToJump : MonoBehaviour {
 	{
 		gameObject.SetActive (true);
 		renderer.enabled = true;
+		gameCont.PlayerContinued -= new GameController.PlayerContinueHandler (playerContinue);
 		gameCont.PlayerDied += new GameController.PlayerDeathHandler (playerDead);
 	}
 

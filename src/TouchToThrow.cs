@@ -31,6 +31,7 @@ public class TouchToThrow : MonoBehaviour {
 	// Player actually died. Remove self by setting inactive
 	private void playerDead() {
 		gameObject.SetActive(false);
+		gameCont.PlayerDied -= playerDead;
 		gameCont.PlayerContinued += playerContinue;
 	}
 	
@@ -38,6 +39,7 @@ public class TouchToThrow : MonoBehaviour {
 	private void playerContinue() {
 		gameObject.SetActive(true);
 		renderer.enabled = true;
+		gameCont.PlayerContinued -= playerContinue;
 		gameCont.PlayerDied += playerDead;
 	}
 		
