@@ -271,10 +271,9 @@ public class JobTests : GameTest
 	public void J13_DeathSavesTheCoinsAndTheBestScore()
 	{
 		Save("coins", "10");
-		SpawnScript trash = null;
 		var g = new Game(w =>
 		{
-			trash = Make("TrashSpawner").AddComponent<SpawnScript>();
+			SpawnScript trash = Make("TrashSpawner").AddComponent<SpawnScript>();
 			trash.gameContScript = w.gameCont;
 			trash.obj = new[] { Engine.Template(Make("Trash", 0, 0, "Trash")) };
 			trash.spawnMin = trash.spawnMax = 0.5f;
