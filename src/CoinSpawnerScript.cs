@@ -35,7 +35,7 @@ public class CoinSpawnerScript : SpawnScript
 		shouldSpawn = true;
 		playerGO = player;
 		Invoke ("Spawn", Random.Range (spawnMin, spawnMax));
-		gameContScript.StartTheGame -= new GameController.StartGameHandler(this.BeginSpawning); //this line unsubscribes to the event so that if played after death does not call BeginSpawning
+		gameContScript.StartTheGame -= BeginSpawning; //this line unsubscribes to the event so that if played after death does not call BeginSpawning
 	}
 
 	void Update () 

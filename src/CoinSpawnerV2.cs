@@ -22,19 +22,19 @@ public class CoinSpawnerV2 : SpawnScript
         shouldSpawn = true;
 		playerGO = player;
 		Invoke ("Spawn", Random.Range (spawnMin, spawnMax));
-		gameContScript.StartTheGame -= new GameController.StartGameHandler(this.BeginSpawning); //this line unsubscribes to the event so that if played after death does not call BeginSpawning
-		gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead); //on player death stop spawning coins
+		gameContScript.StartTheGame -= BeginSpawning; //this line unsubscribes to the event so that if played after death does not call BeginSpawning
+		gameContScript.PlayerDied += playerDead; //on player death stop spawning coins
 	}
 		//Used when player wins on endless to keep spawning again.
 		public void ContinueSpawning()
 		{
-        	gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+        	gameContScript.PlayerDied += playerDead;
         	Invoke ("Spawn", Random.Range (spawnMin, spawnMax));
     	}
 
 	private void playerDead()
 	{
-		gameContScript.PlayerDied -= new GameController.PlayerDeathHandler(playerDead);
+		gameContScript.PlayerDied -= playerDead;
 		CancelInvoke ("Spawn");
 	}
 

@@ -21,13 +21,13 @@ public class EnemySpawner : SpawnScript
 		playerTransform = playerGO.transform; //Get the player transform
 		followPlayer = true;
 		Invoke ("Spawn", Random.Range (spawnMin, spawnMax));
-		gameContScript.StartTheGame -= new GameController.StartGameHandler(this.BeginSpawning);  //this line unsubscribes to the event so that if played after death does not call BeginSpawning
-		gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+		gameContScript.StartTheGame -= BeginSpawning;  //this line unsubscribes to the event so that if played after death does not call BeginSpawning
+		gameContScript.PlayerDied += playerDead;
 	}
 
 	private void playerDead()
 	{
-		gameContScript.PlayerDied -= new GameController.PlayerDeathHandler(playerDead);
+		gameContScript.PlayerDied -= playerDead;
         CancelInvoke("Spawn");
 	}
 
@@ -41,7 +41,7 @@ public class EnemySpawner : SpawnScript
     //Called by the game controller to continue spawning after a win in endless.
     public void ContinueSpawning()
     {
-        gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+        gameContScript.PlayerDied += playerDead;
         Invoke("Spawn", Random.Range(spawnMin, spawnMax));
     }
 		

@@ -123,7 +123,7 @@ public class GameController : MonoBehaviour {
 		}
 		else{
 			// StartTapped unsubscribes itself, so this handler reacts to a single tap only.
-			startButton.StartTapped += new StartGameButton.StartButtonHandler(StartTapped);
+			startButton.StartTapped += StartTapped;
 		}
 		
 	}
@@ -153,7 +153,7 @@ public class GameController : MonoBehaviour {
 	private void StartTapped()
 	{
 		Debug.Log("Start tapped");
-		startButton.StartTapped -= new StartGameButton.StartButtonHandler(StartTapped);
+		startButton.StartTapped -= StartTapped;
 		Invoke ("SetTitleScreen", 1f);
 	}
 	

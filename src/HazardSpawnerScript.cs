@@ -18,19 +18,19 @@ public class HazardSpawnerScript : SpawnScript
         shouldSpawn = true;
         playerGO = player;
         Invoke("Spawn", Random.Range(spawnMin, spawnMax));
-        gameContScript.StartTheGame -= new GameController.StartGameHandler(this.BeginSpawning); //this line unsubscribes to the event so that if played after death does not call BeginSpawning
-        gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+        gameContScript.StartTheGame -= BeginSpawning; //this line unsubscribes to the event so that if played after death does not call BeginSpawning
+        gameContScript.PlayerDied += playerDead;
     }
 
 	private void playerDead()
 	{
-		gameContScript.PlayerDied -= new GameController.PlayerDeathHandler(playerDead);
+		gameContScript.PlayerDied -= playerDead;
         CancelInvoke("Spawn");
 	}
 
 	public void ContinueSpawning() 
 	{
-		gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+		gameContScript.PlayerDied += playerDead;
         Invoke ("Spawn", Random.Range (spawnMin, spawnMax));	
 	}
 

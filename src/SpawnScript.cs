@@ -10,7 +10,7 @@ public class SpawnScript : MonoBehaviour {
 
 	private void Awake()
 	{
-		gameContScript.StartTheGame += new GameController.StartGameHandler(BeginSpawning);
+		gameContScript.StartTheGame += BeginSpawning;
 	}
 
 	// Use when the game starts, not in the constructor
@@ -18,15 +18,15 @@ public class SpawnScript : MonoBehaviour {
 	{
 		shouldSpawn = true;
 		Spawn ();
-		gameContScript.StartTheGame -= new GameController.StartGameHandler(BeginSpawning); //this line unsubscribes to the event so that if played after death does not call BeginSpawning
-		gameContScript.PlayerDied += new GameController.PlayerDeathHandler(playerDied);
+		gameContScript.StartTheGame -= BeginSpawning; //this line unsubscribes to the event so that if played after death does not call BeginSpawning
+		gameContScript.PlayerDied += playerDied;
 	}
 
 	//When the player finishes the game, shouldSPawn = false
 	protected virtual void playerDied()
 	{
 		shouldSpawn = false;
-		gameContScript.PlayerDied -= new GameController.PlayerDeathHandler(playerDied);
+		gameContScript.PlayerDied -= playerDied;
 	}
 	
 	protected virtual void Spawn ()

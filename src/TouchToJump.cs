@@ -13,7 +13,7 @@ public class TouchToJump : MonoBehaviour {
 	{
 		//Hide renderer to be able to begin the game clicking the jump button.
 		renderer.enabled = false;
-		gameCont.StartTheGame += new GameController.StartGameHandler(BeginGame);
+		gameCont.StartTheGame += BeginGame;
 	}
 
 	//Set gameobject when called by gamecontroller
@@ -21,25 +21,25 @@ public class TouchToJump : MonoBehaviour {
 	{
 		playerUserCont = player.GetComponent<PlayerUserControl> ();
 		renderer.enabled = true;
-		gameCont.StartTheGame -= new GameController.StartGameHandler(BeginGame);
+		gameCont.StartTheGame -= BeginGame;
 		gameBegan = true;
-		gameCont.PlayerDied += new GameController.PlayerDeathHandler(playerDead);
+		gameCont.PlayerDied += playerDead;
 	}
 
 
 	private void playerDead()
 	{
 		gameObject.SetActive (false);
-		gameCont.PlayerDied -= new GameController.PlayerDeathHandler (playerDead);
-		gameCont.PlayerContinued += new GameController.PlayerContinueHandler (playerContinue);
+		gameCont.PlayerDied -= playerDead;
+		gameCont.PlayerContinued += playerContinue;
 	}
 
 	private void playerContinue()
 	{
 		gameObject.SetActive (true);
 		renderer.enabled = true;
-		gameCont.PlayerContinued -= new GameController.PlayerContinueHandler (playerContinue);
-		gameCont.PlayerDied += new GameController.PlayerDeathHandler (playerDead);
+		gameCont.PlayerContinued -= playerContinue;
+		gameCont.PlayerDied += playerDead;
 	}
 
 	void Update()
