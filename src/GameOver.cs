@@ -48,7 +48,7 @@ public class GameOver : MonoBehaviour {
 			Debug.Log("16:9");
 			virtualWidth = 1136;
 			virtualHeight = 640;
-		} else if( Camera.main.aspect >= (float)(3.0/2.0f)) {
+		} else if( Camera.main.aspect >= 3.0/2.0) {
 			Debug.Log("3:2");
 			virtualWidth = 960;
 			virtualHeight = 640;

@@ -97,7 +97,7 @@ public class HazardSpawnerScript : SpawnScript
 						//Oil has no hazard script
 						else
 						{
-							GameObject hazardInst = (GameObject)Instantiate(hazardObj, spawnPos, Quaternion.identity);
+							Instantiate(hazardObj, spawnPos, Quaternion.identity);
 						}
 					}
 					//Large Hazard
@@ -126,7 +126,7 @@ public class HazardSpawnerScript : SpawnScript
 						//Paint has no hazard script
 						else
 						{
-							GameObject hazardInst = (GameObject)Instantiate(hazardObj, spawnPos, Quaternion.identity);
+							Instantiate(hazardObj, spawnPos, Quaternion.identity);
 						}
 					}
 				}

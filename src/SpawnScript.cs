@@ -41,7 +41,7 @@ public class SpawnScript : MonoBehaviour {
 		spawnPos.z = -1;
 		
 		//Spawn
-		GameObject trash = (GameObject)Instantiate(obj[Random.Range (0, obj.Length)], spawnPos, Quaternion.identity);
+		Instantiate(obj[Random.Range (0, obj.Length)], spawnPos, Quaternion.identity);
 		
 		//Using invoke to keep method running.
 		Invoke ("Spawn", Random.Range (spawnMin, spawnMax));

@@ -55,9 +55,9 @@ public class TouchToJump : MonoBehaviour {
 					i++;
 
 					//Get mouse click
-					Vector3 temp = hudCam.ScreenToWorldPoint((Vector3)touch.position);
+					Vector3 temp = hudCam.ScreenToWorldPoint(touch.position);
 					Vector2 touchPoint = new Vector2(temp.x,temp.y);
-					if (collider2D == Physics2D.OverlapPoint((Vector2)touchPoint))
+					if (collider2D == Physics2D.OverlapPoint(touchPoint))
 					{
 						playerUserCont.jump = true;
 						GetComponent<SpriteRenderer>().sprite = activeSprite;

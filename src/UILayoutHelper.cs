@@ -10,8 +10,7 @@ public class UILayoutHelper : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Vector2 temp = transform.localPosition;
-		temp = hudCam.ViewportToWorldPoint(new Vector2(xMultiplier, yMultiplier)); // convert to world
+		Vector2 temp = hudCam.ViewportToWorldPoint(new Vector2(xMultiplier, yMultiplier)); // convert to world
 		transform.localPosition = temp; // set
 	}
 	
