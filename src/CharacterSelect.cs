@@ -31,8 +31,8 @@ public class CharacterSelect : MonoBehaviour {
 		}
 		
 		// check player prefs if unlocked
-		string clockedState = PlayerPrefs.GetString(gameObject.name);
-		string yesOrNo = DataSecurity.Decrypt(clockedState, "314159");
+		string lockedState = PlayerPrefs.GetString(gameObject.name);
+		string yesOrNo = DataSecurity.Decrypt(lockedState, "314159");
 		
 		if(yesOrNo == "Yes") {
 			Debug.Log (gameObject.name + "Unlocked");

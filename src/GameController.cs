@@ -309,8 +309,8 @@ public class GameController : MonoBehaviour {
 		}
 		int loadedCoins = int.Parse (rawValue);
 		int collectedCoins = ScoreManager.coins + loadedCoins;
-		string encryptedCoins = collectedCoins.ToString();
-		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "314159");
+		string collectedCoinsString = collectedCoins.ToString();
+		string scrambledCoins = DataSecurity.Encrypt(collectedCoinsString, "314159");
 		PlayerPrefs.SetString ("coins", scrambledCoins);
 		
 		//high score
@@ -324,8 +324,8 @@ public class GameController : MonoBehaviour {
 		int loadedBestDist = int.Parse(savedValue);
 		int currentBestDist = ScoreManager.score;
 		if(loadedBestDist < currentBestDist){
-			string encryptedDist = currentBestDist.ToString();
-			string scrambledDist = DataSecurity.Encrypt(encryptedDist, "314159");
+			string currentBestDistString = currentBestDist.ToString();
+			string scrambledDist = DataSecurity.Encrypt(currentBestDistString, "314159");
 			PlayerPrefs.SetString ("bestscore", scrambledDist);
 		}
 	}
@@ -344,8 +344,8 @@ public class GameController : MonoBehaviour {
 		if(rawValue == null || rawValue == string.Empty){rawValue = "0";}
 		int loadedCoins = int.Parse (rawValue);
 		int collectedCoins = ScoreManager.coins + loadedCoins;
-		string encryptedCoins = collectedCoins.ToString();
-		string scrambledCoins = DataSecurity.Encrypt(encryptedCoins, "314159");
+		string collectedCoinsString = collectedCoins.ToString();
+		string scrambledCoins = DataSecurity.Encrypt(collectedCoinsString, "314159");
 		PlayerPrefs.SetString ("coins", scrambledCoins); 
 		Debug.Log(scrambledCoins);
 	}
