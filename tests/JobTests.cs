@@ -1,4 +1,4 @@
-// One test a job (../shared/JOBS.md), through the game's scripts as the scene joins them.
+// One test a job the game offers, through the game's scripts as the scene joins them.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -8,7 +8,7 @@ public class JobTests : GameTest
 	static Vector3 At(string name) { return GameObject.Find(name).transform.position; }
 
 	[Fact]
-	public void J1_SplashLoadsTheNextSceneAfterItsTime()
+	public void SplashLoadsTheNextSceneAfterItsTime()
 	{
 		Engine.LoadScene(() =>
 		{
@@ -23,7 +23,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J2_StartScreenButtonLoadsTheGame()
+	public void StartScreenButtonLoadsTheGame()
 	{
 		Engine.LoadScene(() =>
 		{
@@ -38,7 +38,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J3_TitleTapMovesTheTitleAwayAndShowsTheSelectSign()
+	public void TitleTapMovesTheTitleAwayAndShowsTheSelectSign()
 	{
 		GameObject title = null, street = null;
 		SelectASkater sign = null;
@@ -77,7 +77,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J4_TheChosenSkaterStartsTheRun()
+	public void TheChosenSkaterStartsTheRun()
 	{
 		var g = new Game();
 		Press("Start");
@@ -95,7 +95,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J4_RollonStartsTheSavedSkaterWithItsSpecialDonut()
+	public void RollonStartsTheSavedSkaterWithItsSpecialDonut()
 	{
 		GameSettings.rollon = true;
 		GameSettings.character = "PunkSelect";
@@ -107,7 +107,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J4_DesktopDebugOnOSXStartsCoreyOnTheStartButton()
+	public void DesktopDebugOnOSXStartsCoreyOnTheStartButton()
 	{
 		Application.platform = RuntimePlatform.OSXPlayer;
 		var g = new Game(w => w.gameCont.desktopDebug = true);
@@ -116,7 +116,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J5_ALockedSkaterIsBoughtWithSavedCoins()
+	public void ALockedSkaterIsBoughtWithSavedCoins()
 	{
 		Save("coins", "1100");
 		var g = new Game();
@@ -140,7 +140,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J6_TheRunSpeedsUpAtItsThreshold()
+	public void TheRunSpeedsUpAtItsThreshold()
 	{
 		var g = new Game();
 		g.StartRun();
@@ -157,7 +157,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J7_TheJumpButtonJumpsInAnArcAndLandsWhereItTookOff()
+	public void TheJumpButtonJumpsInAnArcAndLandsWhereItTookOff()
 	{
 		var g = new Game();
 		g.StartRun();
@@ -173,7 +173,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J8_ASpecialDonutIsThrownFirstThenGlazedAfterTheCooldown()
+	public void ASpecialDonutIsThrownFirstThenGlazedAfterTheCooldown()
 	{
 		Save("AlienSelect", "Yes");
 		var g = new Game();
@@ -194,7 +194,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J9_APowerUpSpawnsAndGivesItsDonut()
+	public void APowerUpSpawnsAndGivesItsDonut()
 	{
 		var g = new Game(w =>
 		{
@@ -215,7 +215,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_CoinsArePlacedAndPickedUpWithOneChime()
+	public void CoinsArePlacedAndPickedUpWithOneChime()
 	{
 		var g = new Game();
 		g.StartRun();
@@ -237,7 +237,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_AHazardKillsThePlayerAndTheGameOverScreenFollows()
+	public void AHazardKillsThePlayerAndTheGameOverScreenFollows()
 	{
 		var g = new Game(w => w.hazards.spawnMin = w.hazards.spawnMax = 1);
 		g.StartRun();
@@ -251,7 +251,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_ACopIsWarnedOfThenChasesAndCatchesThePlayer()
+	public void ACopIsWarnedOfThenChasesAndCatchesThePlayer()
 	{
 		var g = new Game(w => w.enemies.spawnMin = w.enemies.spawnMax = 2.5f);
 		g.StartRun();
@@ -268,7 +268,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_DeathSavesTheCoinsAndTheBestScore()
+	public void DeathSavesTheCoinsAndTheBestScore()
 	{
 		Save("coins", "10");
 		var g = new Game(w =>
@@ -293,7 +293,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_TheGameOverScreenShowsTheRunAndTheTotals()
+	public void TheGameOverScreenShowsTheRunAndTheTotals()
 	{
 		Save("coins", "40");
 		Save("bestscore", "900");
@@ -308,7 +308,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_AContinueSpendsCoinsAndRevivesThePlayer()
+	public void AContinueSpendsCoinsAndRevivesThePlayer()
 	{
 		Save("coins", "3000");
 		var g = new Game();
@@ -336,7 +336,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_HomeKeepsToTheLowerRightAndLoadsTheTitle()
+	public void HomeKeepsToTheLowerRightAndLoadsTheTitle()
 	{
 		HomeButton home = null;
 		var g = new Game(w =>
@@ -356,7 +356,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_TheTweetOpensTheAppAndTheBrowserWhenTheAppDidNotTakeOver()
+	public void TheTweetOpensTheAppAndTheBrowserWhenTheAppDidNotTakeOver()
 	{
 		var g = new Game();
 		Engine.Step();
@@ -373,7 +373,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J18_CreditsTapsLoadLevelsAndOpenTheProfile()
+	public void CreditsTapsLoadLevelsAndOpenTheProfile()
 	{
 		GameObject credits = null, back = null, profile = null;
 		Engine.LoadScene(() =>
@@ -399,7 +399,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J19_GameCenterGetsTheRunAddedToTheStoredTotals()
+	public void GameCenterGetsTheRunAddedToTheStoredTotals()
 	{
 		PlayerPrefs.SetInt("cumulativeDistance", 100);
 		var g = new Game(w => Make("GameCenter").AddComponent<StartGameCenterAuth>());
@@ -427,7 +427,7 @@ public class JobTests : GameTest
 	static KeyValuePair<string, long> Report(string board, long score) { return new KeyValuePair<string, long>(board, score); }
 
 	[Fact]
-	public void J20_MusicPlaysAndItsVolumeFollowsThePause()
+	public void MusicPlaysAndItsVolumeFollowsThePause()
 	{
 		LoadAndPlayBGMusic music = null;
 		LowerVolumeOnPause volume = null;
@@ -450,7 +450,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J21_LayoutPlacesTheInterfaceOnScreen()
+	public void LayoutPlacesTheInterfaceOnScreen()
 	{
 		Application.platform = RuntimePlatform.OSXPlayer;
 		Camera camera = null, ortho = null;
@@ -511,7 +511,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J22_SceneryIsPlacedAndMoves()
+	public void SceneryIsPlacedAndMoves()
 	{
 		BuildingSpawner street = null;
 		CloudSpawner clouds = null;
