@@ -96,15 +96,17 @@ public static class Program {
 		Input.touches = touches;
 		Engine.Step();
 		int level = Application.requestedLevel;
-		if(level >= 0 && level < 4) {
+		if(level >= 0 && level < levels.Length) {
 			Engine.Reset();
 			Load(level);
 		}
 		Application.requestedLevel = -1;
 	}
 	
+	// The scenes by level: 0 splash, 1 start screen, 2 game, 3 credits.
+	static readonly Action[] levels = { BuildSplash, BuildStartScreen, BuildGameScene, BuildCredits };
+	
 	static void Load(int level) {
-		Action[] levels = { BuildSplash, BuildStartScreen, BuildGameScene, BuildCredits };
 		Console.WriteLine("Level " + level + " loaded");
 		Engine.LoadScene(levels[level]);
 	}
